@@ -1,0 +1,53 @@
+namespace SuDoku
+{
+    /// <summary>
+    /// X-Wings.
+    /// </summary>
+    public class HintFishyInRowStrategy : HintFishyStrategyTemplate
+    {
+        protected override void NormalizeCandidateMap()
+        {
+            bool flag = true;
+            int count;
+            while (flag)
+            {
+                flag = false;
+
+                for (int i = 0; i < 9; i++)
+                {
+                    count = 0;
+                    for (int j = 0; j < 9; j++)
+                        if (candidateMap[i, j] == candidate)
+                            count += 1;
+
+                    if (count != 2 && count != 0)
+                    {
+                        flag = true;
+
+                        for (int j = 0; j < 9; j++)
+                            candidateMap[i, j] = 0;
+                    }
+                }
+
+                for (int j = 0; j < 9; j++)
+                {
+                    count = 0;
+                    for (int i = 0; i < 9; i++)
+                        if (candidateMap[i, j] == candidate)
+                            count += 1;
+
+                    if (count != 2 && count != 0)
+                    {
+                        flag = true;
+
+                        for (int i = 0; i < 9; i++)
+                            candidateMap[i, j] = 0;
+                    }
+                }
+
+            }
+        }
+    }
+
+
+}

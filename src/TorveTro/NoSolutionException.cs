@@ -1,0 +1,8 @@
+namespace SuDoku {
+    using System;
+
+    public class NoSolutionException : Exception {
+        public NoSolutionException() : base() { 
+        }
+    }
+}
