@@ -27,7 +27,7 @@ namespace SmartDeviceSuDoku
         
         public void LoadGame()
         {
-            string path = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string path = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             this.LoadGame(System.IO.Path.Combine(path , "CurrentGame.txt"));
         }
 
@@ -299,7 +299,7 @@ namespace SmartDeviceSuDoku
         }
         private void SaveGame()
         {
-            string path = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string path = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             cmds.WriteToFile(System.IO.Path.Combine(path , "CurrentGame.txt"));
         }
 
@@ -367,7 +367,7 @@ namespace SmartDeviceSuDoku
 
         private void btnSave_Click(object sender, System.EventArgs e)
         {            
-            string path = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string path = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             path = System.IO.Path.Combine(path, "SavedGames");
             if (!System.IO.Directory.Exists(path))
                 System.IO.Directory.CreateDirectory(path);

@@ -22,7 +22,7 @@ namespace SmartDeviceSuDoku
         }
         public void RefreshBtnState()
         {
-            string path = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string path = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             if (System.IO.File.Exists(System.IO.Path.Combine(path , "CurrentGame.txt")))
                 this.btnContinue.Enabled = true;
             else
@@ -48,7 +48,7 @@ namespace SmartDeviceSuDoku
 
         private void btnLoad_Click(object sender, EventArgs e)
         {
-            string path = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string path = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             openFileDialog.InitialDirectory = System.IO.Path.Combine(path , "SavedGames");
             openFileDialog.Filter = "SuDuku Saved File(*.sudoku)|*.sudoku";
             if (this.openFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)

@@ -414,7 +414,7 @@ namespace SuDoku
 		public void WriteToFile( string fileName )
 		{
 			System.Text.StringBuilder builder = new System.Text.StringBuilder();
-			for(int i=0;i<currentIndex;i++)
+			for(int i=0;i<=currentIndex;i++)
 			{
 				builder.Append(cmds[i].ToString());
 				builder.Append("\r\n");

@@ -65,9 +65,8 @@ namespace SuDoku
             bool success = true;
             resolveStatus = null;
  
-            step.RemoveUnPossiableCandidates();
-
             try {
+                step.RemoveUnPossiableCandidates();
 
                 while (!IsFinalResult(step))
                 {

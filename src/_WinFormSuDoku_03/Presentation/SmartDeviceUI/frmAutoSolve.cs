@@ -48,6 +48,8 @@ namespace SmartDeviceSuDoku
             solver.SolveProgress += new SolveProgressHandler(OnSolveProgress);
             if (!solver.Solve(step, out steps))
             {
+                loadProgress.Hide();
+                solver.SolveProgress-= new SolveProgressHandler(OnSolveProgress);
                 MessageBox.Show("This SuDoku problem can not be solve by this program yet!");
                 return;
             }

@@ -1,0 +1,10 @@
+namespace SuDoku
+{
+    public class Row : CellCollection
+    {
+    }
+
+    public class Box : CellCollection
+    {
+    }
+}
