@@ -80,11 +80,16 @@ namespace SmartDeviceSuDoku
             lstMessage.Items.Clear();
             GameGenerator generator = new GameGenerator();
             generator.MessageEvent += new MessageHandler(OnMessage);
-            int[,] question = generator.Generate(solver);
 
-            Step s = new Step();
-            s.Load(question);
-            solver.TrySolve(s);
+            // 生成器第一步只保证 Easy 可解：Beginner 解不出的题目重新生成，答案由该难度的解题器算出。
+            int[,] question;
+            Step s;
+            do
+            {
+                question = generator.Generate(solver);
+                s = new Step();
+                s.Load(question);
+            } while (!solver.CanSolve(s));
 
             FormCollection.playForm.Show();
             FormCollection.playForm.LoadGame(question, s.ToArray());
