@@ -19,8 +19,7 @@ namespace SmartDeviceSuDoku.Tests
 
         List<string> AskHint(string game)
         {
-            FormCollection.playForm.Show();
-            FormCollection.playForm.LoadGame(Ui.Load(game).ToArray());
+            Ui.Play(game);
             return Ui.Answering(() => Ui.Click(Ui.Get<ImgButton>(FormCollection.playForm, "btnHint")));
         }
 
@@ -52,9 +51,7 @@ namespace SmartDeviceSuDoku.Tests
         [Fact]
         public void HintIsRefusedWhileAWrongValueStands()
         {
-            FormCollection.playForm.Show();
-            FormCollection.playForm.LoadGame(Ui.Load(Ui.Easy).ToArray());
-            SuDokuViewer viewer = Ui.Get<SuDokuViewer>(FormCollection.playForm, "viewer");
+            SuDokuViewer viewer = Ui.Play(Ui.Easy);
             Ui.SelectCell(viewer, 0, 0);
             Ui.PickValue(Ui.Get<ValueSelector>(FormCollection.playForm, "valueSelector"), 5);
 

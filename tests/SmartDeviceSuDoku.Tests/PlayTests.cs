@@ -16,11 +16,8 @@ namespace SmartDeviceSuDoku.Tests
 
         public PlayTests()
         {
-            Ui.Start();
+            viewer = Ui.Play(Ui.Easy);
             play = FormCollection.playForm;
-            play.Show();
-            play.LoadGame(Ui.Load(Ui.Easy).ToArray());
-            viewer = Ui.Get<SuDokuViewer>(play, "viewer");
             values = Ui.Get<ValueSelector>(play, "valueSelector");
             candidates = Ui.Get<CandidateSelector>(play, "candidateSelector");
         }

@@ -13,11 +13,8 @@ namespace SmartDeviceSuDoku.Tests
 
         public SaveLoadTests()
         {
-            Ui.Start();
+            viewer = Ui.Play(Ui.Easy);
             play = FormCollection.playForm;
-            play.Show();
-            play.LoadGame(Ui.Load(Ui.Easy).ToArray());
-            viewer = Ui.Get<SuDokuViewer>(play, "viewer");
         }
 
         // Each cell's value and its candidates in order.

@@ -27,6 +27,17 @@ namespace SmartDeviceSuDoku.Tests
                 new frmSplash().LoadForms();
         }
 
+        /// <summary>
+        /// Opens the play screen on game; returns its board.
+        /// </summary>
+        public static SuDokuViewer Play(string game)
+        {
+            Start();
+            FormCollection.playForm.Show();
+            FormCollection.playForm.LoadGame(Load(game).ToArray());
+            return Get<SuDokuViewer>(FormCollection.playForm, "viewer");
+        }
+
         public static T Get<T>(object owner, string field)
         {
             return (T)owner.GetType().GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
