@@ -130,8 +130,8 @@ namespace SuDoku
 
         private void DrawBorder(Graphics g)
         {
-            Pen pen = new Pen(Color.Black, 1);
-            Pen penDisabled = new Pen(Color.DarkGray, 1);
+            Pen pen = Pens.Black;
+            Pen penDisabled = Pens.DarkGray;
             for (int i = 0; i < 9; i++)
                 if (Enabled)
                     g.DrawRectangle(pen, new Rectangle(0, i * 22 + i / 3 * 2 , 22, 22));

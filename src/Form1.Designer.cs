@@ -85,8 +85,8 @@ namespace SmartDeviceSuDoku
 
             SuDoku.DiabolicalGameSolver solver = SuDoku.DiabolicalGameSolver.GetSolver();
             solver.SolveProgress += new SuDoku.SolveProgressHandler(this.OnSolveProgress);
-            if (solver.CanSolve(s))
-                this.viewer.correctAnswer = s.ToArray();
+            solver.CanSolve(s);
+            this.viewer.correctAnswer = s.ToArray();
             solver.SolveProgress -= new SuDoku.SolveProgressHandler(OnSolveProgress);
             this.loadProgress.Hide();
         }

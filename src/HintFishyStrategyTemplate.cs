@@ -41,6 +41,7 @@ namespace SuDoku
                             newStep.SolvingDetail = string.Format("Swordfish in rows for {0}.", candidate);
                             break;
                         case 4:
+                        default:
                             newStep.SolvingMethod = SolveMethod.Jellyfish;
                             newStep.SolvingDetail = string.Format("Jellyfish in rows for {0}.", candidate);
                             break;

@@ -70,7 +70,7 @@ namespace SuDoku
 			IGameSolver easySolver = EasyGameSolver.GetSolver();
 			Step step =  new Step();
 			int removeSuccesedCount=0;
-			while( removeSuccesedCount<22 && hintCells.Count>0 )
+			while( removeSuccesedCount<22 && hintCells.Exists( delegate( Coordinate o ){ return boxHintCnt[o.RowID/3*3 + o.ColID/3] >= 5; } ) )
 			{
 				do{
 					idx = rand.Next( 0, hintCells.Count );
@@ -178,7 +178,7 @@ namespace SuDoku
 		{
 			counter++;
 			int row;
-			for( int i=0; i<(counter%5); i++ )
+			for( int i=0; i<(counter%5) && filledRows.Count>0; i++ )
 			{
 				row = filledRows.Pop();
 				for(int j=0;j<9;j++)
@@ -248,6 +248,8 @@ namespace SuDoku
 				boxHintCnt[i] = 9;
 				freeRows.Add( i );
 			}
+			filledRows.Clear();
+			hintCells.Clear();
 			for(int i=0;i<9;i++)
 				freeCols[i] = new System.Collections.Generic.List<int>( 9 );
 			for( int i=0;i<9;i++ )

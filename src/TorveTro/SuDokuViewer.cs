@@ -139,7 +139,8 @@ namespace SuDoku {
                 } else {
                     DrawCandidates(g, rowID, colID, step.Board[rowID, colID].Candidates);
                     DrawRemovedCandidates(g, rowID, colID, step.RemovedCandidate[rowID, colID]);
-                    DrawFixedCandidate(g, rowID, colID, step.Board[rowID, colID].Value);
+                    if (step.Board[rowID, colID].Value != 0)
+                        DrawFixedCandidate(g, rowID, colID, step.Board[rowID, colID].Value);
                 }
             }
         }
@@ -263,7 +264,7 @@ namespace SuDoku {
 
         private void DrawBoard(Graphics g) {
 
-            Pen p = new Pen(Color.Black, 1);
+            Pen p = Pens.Black;
 
             for (int rowID = 0; rowID < 9; rowID++)
                 for (int colID = 0; colID < 9; colID++)
@@ -342,6 +343,15 @@ namespace SuDoku {
         protected override void Dispose(bool disposing) {
             if (disposing && (components != null)) {
                 components.Dispose();
+            }
+            if (disposing) {
+                foreach (Bitmap bmp in new Bitmap[] { bmpHint, bmpSelectedHint, bmpSelectedLineHint, bmpAlternateHint,
+                    bmpValue, bmpSelectedValue, bmpSelectedLineValue, bmpAlternateValue, bmpErrorValue,
+                    bmpBlank, bmpSelectedBlank, bmpSelectedLineBlank, bmpAlternateBlank,
+                    bmpAlternateCandidates, bmpCandidates, bmpFixedCandidates, bmpRemovedCandidates, bmpSelectedCandidates, bmpSelectedLineCandidates,
+                    bmpHintColor1, bmpHintColor2, bmpHintColor3, bmpValueColor1, bmpValueColor2, bmpValueColor3,
+                    bmpBlankColor1, bmpBlankColor2, bmpBlankColor3, bmpCandidatesColor1, bmpCandidatesColor2, bmpCandidatesColor3 })
+                    if (bmp != null) bmp.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -26,6 +26,23 @@ namespace SmartDeviceSuDoku.Tests
             return true;
         }
 
+        // Refuses every removal of the second step, so a game keeps just the first step's holes.
+        class RefusingSolver : IGameSolver
+        {
+            public void TrySolve(Step step) { }
+            public bool CanSolve(Step step) { return false; }
+            public bool WillOutOfCandidate(Step step, out ResolveStatus resolveStatus) { resolveStatus = null; return true; }
+        }
+
+        [Fact]
+        public void AGeneratorUsedAgainDigsAsManyHolesAsANewOne()
+        {
+            // The first step takes out 22 symmetric pairs of hints: 43 holes, or 44.
+            GameGenerator generator = new GameGenerator();
+            for (int game = 0; game < 4; game++)
+                Assert.InRange(generator.Generate(new RefusingSolver()).Cast<int>().Count(v => v == 0), 43, 44);
+        }
+
         [Fact]
         public void EachLevelOpensAGameItsSolverCanSolveWithItsAnswer()
         {

@@ -65,6 +65,12 @@ namespace SmartDeviceSuDoku.Tests
         }
 
         [Fact]
+        public void AFinishedGridHasNoStepsToScore()
+        {
+            Assert.Equal(0, DiabolicalHintGameSolver.GetSolver().DifficultyScore(Ui.Load(Ui.EasyAnswer)));
+        }
+
+        [Fact]
         public void HintPairsFindNakedAndHiddenPairs()
         {
             Step naked = new Step();

@@ -107,8 +107,8 @@ namespace SuDoku
         {
             int i;
             
-            Pen pen1 = new Pen(Color.Black, 1);
-            Pen pen2 = new Pen(Color.DarkGray, 1);
+            Pen pen1 = Pens.Black;
+            Pen pen2 = Pens.DarkGray;
             
             for (i = 0; i < 9; i++)
                 if (Enabled)

@@ -31,6 +31,7 @@ namespace SuDoku
                             step.SolvingMethod = SolveMethod.Swordfish;
                             break;
                         case 4:
+                        default:
                             step.SolvingMethod = SolveMethod.Jellyfish;
                             break;
                     }

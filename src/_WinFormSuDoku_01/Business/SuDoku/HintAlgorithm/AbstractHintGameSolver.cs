@@ -187,7 +187,7 @@ namespace SuDoku
                 totalScore += (int)nextStep.SolvingMethod;
             }
 
-            return totalScore / steps.Count;
+            return steps.Count == 0 ? 0 : totalScore / steps.Count;
         }
 
         private void Progress()
