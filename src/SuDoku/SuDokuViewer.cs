@@ -8,7 +8,7 @@ namespace SuDoku {
     public class SuDokuViewer : System.Windows.Forms.Control {
         private System.ComponentModel.IContainer components = null;
 
-        private CurrentCellChangedHandler l;
+        private CurrentCellChangedHandler currentCellChangedHandler;
 
         public int CurrentRowID = -1;
 
@@ -85,11 +85,11 @@ namespace SuDoku {
         public event CurrentCellChangedHandler CurrentCellChanged {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add {
-                l += value;
+                currentCellChangedHandler += value;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove {
-                l -= value;
+                currentCellChangedHandler -= value;
             }
         }
 
@@ -268,15 +268,15 @@ namespace SuDoku {
 
             for (int rowID = 0; rowID < 9; rowID++)
                 for (int colID = 0; colID < 9; colID++)
-                    g.DrawRectangle(p, new Rectangle(rowID * 22 + rowID / 3 * 2, colID * 22 + colID / 3 * 2, 22, 22));
+                    g.DrawRectangle(p, new Rectangle(colID * 22 + colID / 3 * 2, rowID * 22 + rowID / 3 * 2, 22, 22));
         }
 
-        private int OffsetX(int rowID) {
-            return rowID * 22 + rowID / 3 * 2 + 1;
-        }
-
-        private int OffsetY(int colID) {
+        private int OffsetX(int colID) {
             return colID * 22 + colID / 3 * 2 + 1;
+        }
+
+        private int OffsetY(int rowID) {
+            return rowID * 22 + rowID / 3 * 2 + 1;
         }
 
         private void SuDokuViewer_MouseDown(object sender, MouseEventArgs e) {
@@ -289,14 +289,14 @@ namespace SuDoku {
             int locationY = e.Y;
 
             if (e.Button == MouseButtons.Left) {
-                for (int colID = 0; colID < 9; colID++) {
-                    if (locationY >= OffsetY(colID) && locationY <= OffsetY(colID) + 21) {
-                        x = colID; yFlag = true; break;
+                for (int rowID = 0; rowID < 9; rowID++) {
+                    if (locationY >= OffsetY(rowID) && locationY <= OffsetY(rowID) + 21) {
+                        x = rowID; yFlag = true; break;
                     }
                 }
-                for (int rowID = 0; rowID < 9; rowID++) {
-                    if (locationX >= OffsetX(rowID) && locationX <= OffsetX(rowID) + 21) {
-                        y = rowID; xFlag = true; break;
+                for (int colID = 0; colID < 9; colID++) {
+                    if (locationX >= OffsetX(colID) && locationX <= OffsetX(colID) + 21) {
+                        y = colID; xFlag = true; break;
                     }
                 }
                 if (yFlag && xFlag) {
@@ -337,7 +337,7 @@ namespace SuDoku {
         }
 		
         public void ChangeCurrentCell(int newX, int newY) {
-            if (l != null) l(this, new CurrentCellChangedEventArgs(newX, newY));
+            if (currentCellChangedHandler != null) currentCellChangedHandler(this, new CurrentCellChangedEventArgs(newX, newY));
         }
 
         protected override void Dispose(bool disposing) {
