@@ -105,8 +105,6 @@ namespace SmartDeviceSuDoku
             this.btnUndo.Invalidate();
             this.btnRedo.Invalidate();
 
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SmartDeviceSuDoku.Properties.Resources));
-
             bool finished = true;
             for (int i = 0; i < 9; i++)
                 for (int j = 0; j < 9; j++)
@@ -327,10 +325,10 @@ namespace SmartDeviceSuDoku
             if (IsFinalResult())
                 return;
 
-            SuDoku.Step local_Step = (SuDoku.Step)s.Clone();
+            SuDoku.Step hintStep = (SuDoku.Step)s.Clone();
             FormCollection.autoSolveForm.Show();
             FormCollection.autoSolveForm.Refresh();
-            FormCollection.autoSolveForm.Solve(local_Step);
+            FormCollection.autoSolveForm.Solve(hintStep);
         }
         private bool IsFinalResult()
         {

@@ -75,13 +75,10 @@ namespace SuDoku
 
         private bool RemoveOtherColCandidates(int boxID, int colID)
         {
-            bool flag = false;
+            bool result = false;
 
-            Cell cell;
-            foreach (Cell nextCell in newStep.Columns[colID])
+            foreach (Cell cell in newStep.Columns[colID])
             {
-                cell = nextCell;
-
                 if (newStep.Boxs[boxID].Contains(cell))
                     continue;
 
@@ -90,30 +87,28 @@ namespace SuDoku
 
                 if (cell.Candidates.Contains(candidate))
                 {
-                    flag = true;
+                    result = true;
                     newStep.highlight[cell.RowID, cell.ColID] = 1;
                     cell.RemoveCandidate(candidate);
                     newStep.RemovedCandidate[cell.RowID, cell.ColID].Add(candidate);
                 }
             }
 
-            if (flag)
+            if (result)
             {
-                foreach (Cell nextCell in newStep.Boxs[boxID])
+                foreach (Cell cell in newStep.Boxs[boxID])
                 {
-                    cell = nextCell;
                     newStep.highlight[cell.RowID, cell.ColID] = 2;
                 }
 
-                foreach (Cell nextRow in newStep.Columns[colID])
+                foreach (Cell cell in newStep.Columns[colID])
                 {
-                    cell = nextRow;
                     if (newStep.highlight[cell.RowID, cell.ColID] == 0)
                         newStep.highlight[cell.RowID, cell.ColID] = 2;
                 }
             }
 
-            return flag;
+            return result;
 
         }
 
@@ -142,13 +137,10 @@ namespace SuDoku
 
         private bool RemoveOtherRowCandidates(int boxID, int rowID)
         {
-            bool flag = false;
+            bool result = false;
 
-            Cell cell;
-            foreach (Cell nextCell in newStep.Rows[rowID])
+            foreach (Cell cell in newStep.Rows[rowID])
             {
-                cell = nextCell;
-
                 if (newStep.Boxs[boxID].Contains(cell))
                     continue;
 
@@ -157,7 +149,7 @@ namespace SuDoku
 
                 if (cell.Candidates.Contains(candidate))
                 {
-                    flag = true;
+                    result = true;
                     newStep.highlight[cell.RowID, cell.ColID] = 1;
 
                     cell.RemoveCandidate(candidate);
@@ -165,23 +157,21 @@ namespace SuDoku
                 }
             }
 
-            if (flag)
+            if (result)
             {
-                foreach (Cell nextCell in newStep.Boxs[boxID])
+                foreach (Cell cell in newStep.Boxs[boxID])
                 {
-                    cell = nextCell;
                     newStep.highlight[cell.RowID, cell.ColID] = 2;
                 }
 
-                foreach (Cell nextRow in newStep.Rows[rowID])
+                foreach (Cell cell in newStep.Rows[rowID])
                 {
-                    cell = nextRow;
                     if (newStep.highlight[cell.RowID, cell.ColID] == 0)
                         newStep.highlight[cell.RowID, cell.ColID] = 2;
                 }
             }
 
-            return flag;
+            return result;
 
         }
 

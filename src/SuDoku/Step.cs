@@ -201,13 +201,10 @@ namespace SuDoku
         /// </summary>
         public void RemoveUnPossiableCandidates()
         {
-            Cell cell;
-
             foreach (Row row in Rows)
             {
-                foreach (Cell nextCell in row)
+                foreach (Cell cell in row)
                 {
-                    cell = nextCell;
                     if (cell.HasValue)
                         RemoveUnPossiableCandidates(row, cell.Value);
                 }
@@ -215,9 +212,8 @@ namespace SuDoku
 
             foreach (Column column in Columns)
             {
-                foreach (Cell nextCell in column)
+                foreach (Cell cell in column)
                 {
-                    cell = nextCell;
                     if (cell.HasValue)
                         RemoveUnPossiableCandidates(column, cell.Value);
                 }
@@ -226,9 +222,8 @@ namespace SuDoku
 
             foreach (Box box in Boxs)
             {
-                foreach (Cell nextCell in box)
+                foreach (Cell cell in box)
                 {
-                    cell = nextCell;
                     if (cell.HasValue)
                         RemoveUnPossiableCandidates(box, cell.Value);
                 }

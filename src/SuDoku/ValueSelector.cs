@@ -50,13 +50,13 @@ namespace SuDoku
         {
             if (!suspendRefresh) {
                 using (Bitmap tmpBmp = new Bitmap(Width, Height)) {
-                    using (Graphics g = Graphics.FromImage(tmpBmp as Image)) {
+                    using (Graphics g = Graphics.FromImage(tmpBmp)) {
                         g.Clear(Color.White);
                   
                         DrawBorder(g);
                         DrawButtons(g);
 
-                        pe.Graphics.DrawImage(tmpBmp as Image, 0, 0);
+                        pe.Graphics.DrawImage(tmpBmp, 0, 0);
                     }
                 }
             }
@@ -107,14 +107,14 @@ namespace SuDoku
         {
             int i;
             
-            Pen pen1 = Pens.Black;
-            Pen pen2 = Pens.DarkGray;
+            Pen pen = Pens.Black;
+            Pen penDisabled = Pens.DarkGray;
             
             for (i = 0; i < 9; i++)
                 if (Enabled)
-                    g.DrawRectangle(pen1, new Rectangle(i * 22 + i /3 * 2 , 0, 22, 22));
+                    g.DrawRectangle(pen, new Rectangle(i * 22 + i /3 * 2 , 0, 22, 22));
                 else
-                    g.DrawRectangle(pen2, new Rectangle(i * 22 + i / 3 * 2, 0, 22, 22));
+                    g.DrawRectangle(penDisabled, new Rectangle(i * 22 + i / 3 * 2, 0, 22, 22));
 
         }
 
