@@ -7,11 +7,11 @@ namespace SuDoku
     {
         protected override void NormalizeCandidateMap()
         {
-            bool flag = true;
+            bool changed = true;
             int count;
-            while (flag)
+            while (changed)
             {
-                flag = false;
+                changed = false;
 
                 for (int i = 0; i < 9; i++)
                 {
@@ -22,7 +22,7 @@ namespace SuDoku
 
                     if (count != 2 && count != 0)
                     {
-                        flag = true;
+                        changed = true;
 
                         for (int j = 0; j < 9; j++)
                             candidateMap[i, j] = 0;
@@ -38,7 +38,7 @@ namespace SuDoku
 
                     if (count != 2 && count != 0)
                     {
-                        flag = true;
+                        changed = true;
 
                         for (int i = 0; i < 9; i++)
                             candidateMap[i, j] = 0;

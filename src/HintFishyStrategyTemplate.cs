@@ -27,10 +27,10 @@ namespace SuDoku
                 if (CheckFishy())
                 {
                     Render();
-                    int num = 0;
-                    foreach (int temp in row) { num += temp; }
+                    int rowCount = 0;
+                    foreach (int r in row) { rowCount += r; }
 
-                    switch (num)
+                    switch (rowCount)
                     {
                         case 2:
                             newStep.SolvingMethod = SolveMethod.XWings;

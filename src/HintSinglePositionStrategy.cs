@@ -55,22 +55,22 @@ namespace SuDoku
 
         private bool CheckBoxSinglePosition(out int bID, out int rID, out int cID)
         {
-            int num;
+            int count;
             rID = -1;
             cID = -1;
             bID = -1;
             for (int boxID = 0; boxID < 9; boxID++)
             {
-                num = 0;
+                count = 0;
                 foreach (Cell cell in newStep.Boxs[boxID])
                     if (candidateMap[cell.RowID, cell.ColID] == candidate)
                     {
-                        num += 1;
+                        count += 1;
                         rID = cell.RowID;
                         cID = cell.ColID;
                     }
 
-                if (num == 1)
+                if (count == 1)
                 {
                     foreach (Cell cell in newStep.Boxs[boxID])
                         newStep.highlight[cell.RowID, cell.ColID] = 2;
@@ -89,21 +89,21 @@ namespace SuDoku
 
         private bool CheckColumnSinglePosition(out int RowID, out int ColID)
         {
-            int num;
+            int count;
             int rowID = -1;
             RowID = -1;
             ColID = -1;
             for (ColID = 0; ColID < 9; ColID++)
             {
-                num = 0;
+                count = 0;
                 for (RowID = 0; RowID < 9; RowID++)
                     if (candidateMap[RowID, ColID] == candidate)
                     {
-                        num += 1;
+                        count += 1;
                         rowID = RowID;
                     }
 
-                if (num == 1)
+                if (count == 1)
                 {
                     for (int i = 0; i < 9; i++)
                         newStep.highlight[i, ColID] = 2;
@@ -121,22 +121,22 @@ namespace SuDoku
 
         private bool CheckRowSinglePosition(out int RowID, out int ColID)
         {
-            int num;
+            int count;
             int colID = -1;
             RowID = -1;
             ColID = -1;
 
             for (RowID = 0; RowID < 9; RowID++)
             {
-                num = 0;
+                count = 0;
                 for (ColID = 0; ColID < 9; ColID++)
                     if (candidateMap[RowID, ColID] == candidate)
                     {
-                        num += 1;
+                        count += 1;
                         colID = ColID;
                     }
 
-                if (num == 1)
+                if (count == 1)
                 {
                     for (int j = 0; j < 9; j++)
                         newStep.highlight[RowID, j] = 2;

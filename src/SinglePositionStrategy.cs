@@ -57,22 +57,22 @@ namespace SuDoku
         
         private bool CheckBoxSinglePosition()
         {
-            int num;
+            int count;
             int rowID = -1, colID = -1;
             bool result = false;
 
             for (int boxID = 0; boxID < 9; boxID++)
             {
-                num = 0;
+                count = 0;
                 foreach (Cell cell in step.Boxs[boxID])
                     if (candidateMap[cell.RowID, cell.ColID] == candidate)
                     {
-                        num += 1;
+                        count += 1;
                         rowID = cell.RowID;
                         colID = cell.ColID;
                     }
 
-                if (num == 1)
+                if (count == 1)
                 {
                     step.Board[rowID, colID].Value = candidate;
                     result = true;
@@ -84,22 +84,22 @@ namespace SuDoku
 
         private bool CheckColumnSinglePosition()
         {
-            int num;
+            int count;
             int rowID = -1;
             bool result = false;
 
             //Col
             for (int colID = 0; colID < 9; colID++)
             {
-                num = 0;
+                count = 0;
                 for (int row = 0; row < 9; row++)
                     if (candidateMap[row, colID] == candidate)
                     {
-                        num += 1;
+                        count += 1;
                         rowID = row;
                     }
 
-                if (num == 1)
+                if (count == 1)
                 {
                     step.Board[rowID, colID].Value = candidate;
                     result = true;
@@ -111,21 +111,21 @@ namespace SuDoku
 
         private bool CheckRowSinglePosition()
         {
-            int num;
+            int count;
             int colID = -1;
             bool result = false;
 
             for (int rowID = 0; rowID < 9; rowID++)
             {
-                num = 0;
+                count = 0;
                 for (int col = 0; col < 9; col++)
                     if (candidateMap[rowID, col] == candidate)
                     {
-                        num += 1;
+                        count += 1;
                         colID = col;
                     }
 
-                if (num == 1)
+                if (count == 1)
                 {
                     step.Board[rowID, colID].Value = candidate;
                     result = true;

@@ -29,7 +29,7 @@ namespace SuDoku
         public bool WillOutOfCandidate(Step step, out ResolveStatus resolveStatus)
         {
             List<Step> resolveSteps = new List<Step>();
-            bool flag = true;
+            bool success = true;
             resolveStatus = null;
 
             step.BackupOriginalBoard();
@@ -54,7 +54,7 @@ namespace SuDoku
                         }
                         else if (status == Status.NoSolution)
                         {
-                            return flag;
+                            return success;
                         }
                     }
                 }
@@ -64,10 +64,10 @@ namespace SuDoku
                 resolveStatus = new ResolveStatus(Status.OutOfCandidateError);
                 resolveStatus.ErrorRowID = ex.RowID;
                 resolveStatus.ErrorColumnID = ex.ColID;
-                flag = false;
+                success = false;
             }
 
-            return flag;
+            return success;
         }
 
         /// <summary>
@@ -79,7 +79,7 @@ namespace SuDoku
         public bool Solve(Step step, out List<Step> steps)
         {
             steps = new List<Step>();         
-            bool flag = true;
+            bool success = true;
 
             step.BackupOriginalBoard();
             step.RemoveUnPossiableCandidates();
@@ -105,13 +105,13 @@ namespace SuDoku
                     }
                     else if (status == Status.NoSolution)
                     {
-                        flag = false;
-                        return flag;
+                        success = false;
+                        return success;
                     }
                 }
             }
 
-            return flag;
+            return success;
         }
 
         public Step Hint(Step step)

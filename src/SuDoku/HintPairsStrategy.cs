@@ -64,19 +64,19 @@ namespace SuDoku
                     if (pairValue.Count != 2)
                         continue;
 
-                    bool flag = false;
+                    bool removed = false;
                     foreach (Cell cell in avaliableCells)
                     {
                         bool inPair = cell == c1 || cell == c2;
                         for (int candidate = 1; candidate <= 9; candidate++)
                             if (inPair != pairValue.Contains(candidate) && cell.Candidates.Contains(candidate))
                             {
-                                flag = true;
+                                removed = true;
                                 cell.Candidates.Remove(candidate);
                                 newStep.RemovedCandidate[cell.RowID, cell.ColID].Add(candidate);
                             }
                     }
-                    if (flag)
+                    if (removed)
                         return true;
                 }
 

@@ -18,13 +18,13 @@ namespace SuDoku
 
             Cell c1, c2, c3;
 
-            bool flag = false;
+            bool found = false;
 
             for (int i = 0; i < 9; i++)
             {
                 if (HasTriples(newStep.Rows[i], out c1, out c2, out c3, out tripleValue))
                 {
-                    flag = true;
+                    found = true;
                     for (int j = 0; j < 9; j++)
                     {
                         if (j == c1.ColID || j == c2.ColID || j == c3.ColID)
@@ -36,13 +36,13 @@ namespace SuDoku
                 }
             }
 
-            if (!flag)
+            if (!found)
             {
                 for (int j = 0; j < 9; j++)
                 {
                     if (HasTriples(newStep.Columns[j], out c1, out c2, out c3, out tripleValue))
                     {
-                        flag = true;
+                        found = true;
                         for (int i = 0; i < 9; i++)
                         {
                             if (i == c1.RowID || i == c2.RowID || i == c3.RowID)
@@ -55,13 +55,13 @@ namespace SuDoku
                 }
             }
 
-            if (!flag)
+            if (!found)
             {
                 for (int i = 0; i < 9; i++)
                 {
                     if (HasTriples(newStep.Boxs[i], out c1, out c2, out c3, out tripleValue))
                     {
-                        flag = true;
+                        found = true;
                         foreach (Cell cell in newStep.Boxs[i])
                         {
                             if (cell == c1 || cell == c2 || cell == c3)
@@ -74,7 +74,7 @@ namespace SuDoku
                 }
             }
 
-            if (flag)
+            if (found)
             {
                 newStep.SolvingMethod = solvingMethod;
                 newStep.SolvingDetail = string.Format("Triple for {0}, {1} and {2}, can remove other candidates from these cells.", tripleValue[0], tripleValue[1], tripleValue[2]);
@@ -95,7 +95,7 @@ namespace SuDoku
         /// <returns></returns> system genarated obj
         private bool HasTriples(CellCollection cells, out Cell c1, out Cell c2, out Cell c3, out List<int> tripleValue)
         {
-            bool flag = false;
+            bool removed = false;
             c1 = null;
             c2 = null;
             c3 = null;
@@ -128,13 +128,13 @@ namespace SuDoku
                             {
                                 if (cell == c1 || cell == c2 || cell == c3)
                                 {
-                                    for (int candiate = 1; candiate <= 9; candiate++)
+                                    for (int candidate = 1; candidate <= 9; candidate++)
                                     {
-                                        if (!tripleValue.Contains(candiate) && cell.Candidates.Contains(candiate))
+                                        if (!tripleValue.Contains(candidate) && cell.Candidates.Contains(candidate))
                                         {
-                                            flag = true;
-                                            cell.Candidates.Remove(candiate);
-                                            newStep.RemovedCandidate[cell.RowID, cell.ColID].Add(candiate);
+                                            removed = true;
+                                            cell.Candidates.Remove(candidate);
+                                            newStep.RemovedCandidate[cell.RowID, cell.ColID].Add(candidate);
                                         }
                                     }
                                 }
@@ -144,7 +144,7 @@ namespace SuDoku
                                     {
                                         if (tripleValue.Contains(candidate) && cell.Candidates.Contains(candidate))
                                         {
-                                            flag = true;
+                                            removed = true;
                                             cell.Candidates.Remove(candidate);
                                             newStep.RemovedCandidate[cell.RowID, cell.ColID].Add(candidate);
                                         }
@@ -152,7 +152,7 @@ namespace SuDoku
 
                                 }
                             }
-                            if (flag)
+                            if (removed)
                                 return true;
                         }
                     }
@@ -165,7 +165,7 @@ namespace SuDoku
 
         private List<int> GetTripleValue(List<Cell> cells, Cell c1, Cell c2, Cell c3)
         {
-            bool flag = false;
+            bool inOtherCell = false;
 
             List<int> tripleValue = new List<int>();
             List<int> possibleTripleValue = new List<int>();
@@ -187,23 +187,23 @@ namespace SuDoku
                 return tripleValue;
             }
 
-            foreach (int nextCandiate in tripleValue)
+            foreach (int nextCandidate in tripleValue)
             {
-                flag = false;
-                possibleTripleValue.Add(nextCandiate);
+                inOtherCell = false;
+                possibleTripleValue.Add(nextCandidate);
                 foreach (Cell cell in cells)
                 {
                     if (cell == c1 || cell == c2 || cell == c3)
                         continue;
-                    if (cell.Candidates.Contains(nextCandiate))
+                    if (cell.Candidates.Contains(nextCandidate))
                     {
-                        flag = true;
+                        inOtherCell = true;
                         break;
                     }
                 }
 
-                if (flag)
-                    possibleTripleValue.Remove(nextCandiate);
+                if (inOtherCell)
+                    possibleTripleValue.Remove(nextCandidate);
             }
             solvingMethod = SolveMethod.HidenTriples;
             return possibleTripleValue;

@@ -9,7 +9,7 @@ namespace SuDoku
         /// <returns></returns> system genarated obj
         public ResolveStatus Solve(Step step)
         {
-            bool flag = false;
+            bool filled = false;
             Cell cell;
 
             Cell[,] board = step.Board;
@@ -26,12 +26,12 @@ namespace SuDoku
                     if (cell.Candidates.Count == 1)
                     {
                         cell.Value = cell.Candidates[0];
-                        flag = true;
+                        filled = true;
                     }
                }
             }
 
-            if (flag)
+            if (filled)
             {
                 step.SolvingMethod = SolveMethod.SingleCandidate;
                 step.RemoveUnPossiableCandidates();
