@@ -28,7 +28,6 @@ namespace SuDoku
         /// <returns></returns> system genarated obj
         public bool WillOutOfCandidate(Step step, out ResolveStatus resolveStatus)
         {
-            List<Step> resolveSteps = new List<Step>();
             bool success = true;
             resolveStatus = null;
 
@@ -48,7 +47,6 @@ namespace SuDoku
                             i += 1;
                         else if (status == Status.Successed)
                         {
-                            resolveSteps.Add(newStep);
                             step = newStep;
                             break;
                         }
